@@ -131,7 +131,7 @@ public static class Program
             : new[] { Convert.ChangeType(argument, parameters[0], CultureInfo.InvariantCulture) });
     }
 
-    static GameObject Named(string name) =>
+    public static GameObject Named(string name) =>
         Engine.Objects.FirstOrDefault(g => g.name == name) ?? throw new ArgumentException("no object named " + name);
 
     static void ShowScene()

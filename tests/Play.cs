@@ -1,10 +1,8 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityStandIn;
 using Xunit;
 
 // The engine's state is static, so tests run one at a time.
@@ -51,7 +49,7 @@ public abstract class Play
 
     protected static string Scene => SceneManager.GetActiveScene().name;
 
-    protected static GameObject Obj(string name) => Engine.Objects.First(g => g.name == name);
+    protected static GameObject Obj(string name) => Program.Named(name);
 
     protected static bool On(string name) => Obj(name).activeSelf;
 
