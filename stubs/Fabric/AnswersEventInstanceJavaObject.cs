@@ -1,5 +1,4 @@
-// Stand-in for Fabric's Answers SDK (not served here): an event holds its Java object, which only
-// Android's JVM can make.
+// Stand-in for Fabric's Answers SDK (not served here): an event holds its Java object.
 namespace Fabric.Answers.Internal
 {
     using UnityEngine;
