@@ -3,8 +3,8 @@ using UnityEngine;
 public class BuildingDesctruction : MonoBehaviour {
 
 	/// <summary>
-	/// Each Ball hit hides every child and shows child fase. Reaching fase 4 needs at least five
-	/// children.
+	/// Each Ball hit hides every child and shows child fase, which stops at the last child. Reaching
+	/// fase 4 needs at least five children.
 	/// </summary>
 	int fase = 0;
 
@@ -23,7 +23,9 @@ public class BuildingDesctruction : MonoBehaviour {
 
 		if (other.gameObject.tag.Equals ("Ball")) {
 
-			fase ++;
+			if (fase < transform.childCount - 1) {
+				fase ++;
+			}
 
 			for(var i = 0; i < transform.childCount; i ++) {
 				transform.GetChild(i).gameObject.SetActive(false);

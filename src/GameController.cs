@@ -263,12 +263,12 @@ public class GameController : MonoBehaviour
                 ControlesA.SetActive(true);
                 ControlesB.SetActive(false);
                 ControlesC.SetActive(false);
-                // Shows only one child of the site's fourth child: index 0 for stages 1 and 2,
+                // Shows only one child of the active site's fourth child: index 0 for stages 1 and 2,
                 // index 4 for stages 3 and 4.
-                for(int i=0; i < ZonasObras[0].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).childCount; i++){
-                    ZonasObras[0].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(i).gameObject.SetActive(false);
+                for(int i=0; i < ZonasObras[(GlobalVars.GAME_LEVEL-1)%3].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).childCount; i++){
+                    ZonasObras[(GlobalVars.GAME_LEVEL-1)%3].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(i).gameObject.SetActive(false);
                 }
-                ZonasObras[0].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                ZonasObras[(GlobalVars.GAME_LEVEL-1)%3].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(0).gameObject.SetActive(true);
                 break;
             case 2:
                 ExcavatorTruck.SetActive(false);
@@ -299,10 +299,10 @@ public class GameController : MonoBehaviour
                 ControlesA.SetActive(true);
                 ControlesB.SetActive(false);
                 ControlesC.SetActive(false);
-                for(int i=0; i < ZonasObras[0].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).childCount; i++){
-                    ZonasObras[0].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(i).gameObject.SetActive(false);
+                for(int i=0; i < ZonasObras[(GlobalVars.GAME_LEVEL-1)%3].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).childCount; i++){
+                    ZonasObras[(GlobalVars.GAME_LEVEL-1)%3].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(i).gameObject.SetActive(false);
                 }
-                ZonasObras[0].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(4).gameObject.SetActive(true);
+                ZonasObras[(GlobalVars.GAME_LEVEL-1)%3].gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(4).gameObject.SetActive(true);
                 break;
         }
 

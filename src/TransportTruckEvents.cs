@@ -43,10 +43,10 @@ public class TransportTruckEvents : MonoBehaviour
         if(other.gameObject.tag.Equals("Parada")){
             GlobalVars.NEED_STOP = true;
             stopOn = true;
-        }else if(other.gameObject.tag.Equals("Finish")){
+        }else if(other.gameObject.tag.Equals("Finish") && !GlobalVars.FINISH){
             
-            // Reaching a finish trigger pays 250 here, on top of whatever GameController pays when
-            // it sees the flag.
+            // Reaching a finish trigger before the stage is finished pays 250 here, on top of
+            // whatever GameController pays when it sees the flag.
             GlobalVars.FINISH = true;
             PlayerPrefs.SetInt("Money",PlayerPrefs.GetInt("Money",0)+250);
             PlayerPrefs.Save();

@@ -77,6 +77,10 @@ public class StageTests : Play
                 Assert.Equal(n == site, On("CamionEscombros" + n));
             }
         }
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.Equal(i == (scene == "Game_1_Collect" ? 0 : 4), On("Obra" + site + "Monton" + i));
+        }
     }
 
     [Fact]
@@ -172,7 +176,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void FourBallHitsShowEachPhaseAndFinishDemolitionAfterASecond()
+    public void BallHitsShowEachPhaseUpToTheLastAndFinishDemolitionAfterASecond()
     {
         Stage("Game_2_Demolition");
         Run("enter Edificio Parada");
@@ -185,6 +189,8 @@ public class StageTests : Play
                 Assert.Equal(phase == hit, On("EdificioFase" + phase));
             }
         }
+        Run("enter Edificio Bola");
+        Assert.True(On("EdificioFase4"));
         Run("frames 55");
         Assert.Equal("Game_2_Demolition", Scene);
         Run("frames 10");
