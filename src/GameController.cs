@@ -574,22 +574,22 @@ public class GameController : MonoBehaviour
                 if(TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject.tag.Equals("PintarBody")){
                     // materials returns a copy, so the edited array is assigned back for the
                     // change to show.
-                    Material[] materailes = TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials;
-                    materailes[0] = truckBodyMaterialList[GlobalVars.PLAYER_TRUCK];
-                    TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials = materailes;
+                    Material[] materiales = TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials;
+                    materiales[0] = truckBodyMaterialList[GlobalVars.PLAYER_TRUCK];
+                    TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials = materiales;
                 }else if(TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject.tag.Equals("PintarCapo")){
-                    Material[] materailes = TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials;
-                    materailes[0] = truckCapoMaterialList[GlobalVars.PLAYER_TRUCK];
-                    TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials = materailes;
+                    Material[] materiales = TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials;
+                    materiales[0] = truckCapoMaterialList[GlobalVars.PLAYER_TRUCK];
+                    TransportTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials = materiales;
                 }
             }
 
             if(GlobalVars.GAME_FASE == 3){
                 for(int i = 0; i < ExcavatorTruck.transform.GetChild(0).gameObject.transform.childCount; i++){
                     if(ExcavatorTruck.transform.GetChild(0).gameObject.transform.GetChild(i).gameObject.tag.Equals("PintarBody")){
-                        Material[] materailes = ExcavatorTruck.transform.GetChild(0).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials;
-                        materailes[0] = truckBodyMaterialList[GlobalVars.PLAYER_TRUCK];
-                        ExcavatorTruck.transform.GetChild(0).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials = materailes;
+                        Material[] materiales = ExcavatorTruck.transform.GetChild(0).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials;
+                        materiales[0] = truckBodyMaterialList[GlobalVars.PLAYER_TRUCK];
+                        ExcavatorTruck.transform.GetChild(0).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials = materiales;
                     }
 
                 }
@@ -597,9 +597,9 @@ public class GameController : MonoBehaviour
         }else if(GlobalVars.GAME_FASE == 2){
             for(int i= 0; i < DemolitionTruck.transform.GetChild(1).gameObject.transform.childCount; i++){
                 if(DemolitionTruck.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject.tag.Equals("PintarBody")){
-                    Material[] materailes = DemolitionTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials;
-                    materailes[0] = truckBodyMaterialList[GlobalVars.PLAYER_TRUCK];
-                    DemolitionTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials = materailes;
+                    Material[] materiales = DemolitionTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials;
+                    materiales[0] = truckBodyMaterialList[GlobalVars.PLAYER_TRUCK];
+                    DemolitionTruck.transform.GetChild(1).gameObject.transform.GetChild(i).GetComponent<Renderer>().materials = materiales;
                 }
             }
         }

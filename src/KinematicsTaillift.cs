@@ -35,9 +35,9 @@ public class KinematicsTaillift : MonoBehaviour
     public Transform wheelLook_FR;
 
     private Vector3 wheelTran;
-    private Quaternion lastPos;
+    private Quaternion targetRotation;
 
-    private float trunSpeed = 20f;
+    private float turnSpeed = 20f;
 
     void LateUpdate()
     {
@@ -88,15 +88,15 @@ public class KinematicsTaillift : MonoBehaviour
         wheelTran.y = 0f;
 
         // The pivot is turned to face away from its look target.
-        lastPos = Quaternion.LookRotation(-wheelTran);
+        targetRotation = Quaternion.LookRotation(-wheelTran);
         // Each frame closes part of the gap: at 60 fps it closes 20/60, about a third. Once
         // deltaTime passes 0.05 the factor exceeds 1 and the pivot snaps.
-        susLook_FL.rotation = Quaternion.Slerp(susLook_FL.rotation, lastPos, Time.deltaTime * trunSpeed);
+        susLook_FL.rotation = Quaternion.Slerp(susLook_FL.rotation, targetRotation, Time.deltaTime * turnSpeed);
 
         wheelTran = wheelLook_FR.position - susLook_FR.position;
         wheelTran.y = 0f;
 
-        lastPos = Quaternion.LookRotation(-wheelTran);
-        susLook_FR.rotation = Quaternion.Slerp(susLook_FR.rotation, lastPos, Time.deltaTime * trunSpeed);
+        targetRotation = Quaternion.LookRotation(-wheelTran);
+        susLook_FR.rotation = Quaternion.Slerp(susLook_FR.rotation, targetRotation, Time.deltaTime * turnSpeed);
     }
 }

@@ -11,8 +11,8 @@ namespace Fabric.Answers.Internal
 		/// </summary>
 		public AnswersSharedInstanceJavaObject()
 		{
-			var javaObject = new AndroidJavaClass("com.crashlytics.android.answers.Answers");
-			this.javaObject = javaObject.CallStatic<AndroidJavaObject>("getInstance");
+			var javaClass = new AndroidJavaClass("com.crashlytics.android.answers.Answers");
+			this.javaObject = javaClass.CallStatic<AndroidJavaObject>("getInstance");
 		}
 
 		/// <summary>
