@@ -413,8 +413,7 @@ public class GameController : MonoBehaviour
             isFinish = true;
             //Si la mision es completada y es menor que el nivel maximo abriremos el smiguente nivel
             if(GlobalVars.GAME_LEVEL < 6){
-                int NivelActual = GlobalVars.GAME_LEVEL; 
-                PlayerPrefs.SetInt("LockLevel"+(NivelActual+1),1); 
+                PlayerPrefs.SetInt("LockLevel"+(GlobalVars.GAME_LEVEL+1),1); 
                 PlayerPrefs.Save(); 
             }
             Success.SetActive(true);

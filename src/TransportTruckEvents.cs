@@ -72,7 +72,7 @@ public class TransportTruckEvents : MonoBehaviour
     void OnTriggerStay(Collider other) {
         // Matches by object name rather than tag, unlike the enter and exit handlers; it pays 250
         // once, because the flag blocks repeats.
-        if(other.gameObject.name.ToString().Trim().Equals("Parada")){
+        if(other.gameObject.name.Trim().Equals("Parada")){
             Debug.Log("Velocidad --> "+currentSpeed);
             if(currentSpeed < 0.45f && !GlobalVars.FINISH){
                 PlayerPrefs.SetInt("Money",PlayerPrefs.GetInt("Money",0)+250);
