@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 19: an Answers event is logged on Java's Answers singleton through the JNI bridge.
+/// An Answers event is logged on Java's Answers singleton through the JNI bridge.
 /// </summary>
 public class AnswersTests : Play
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 8: the screens before a level, played from Inicio.
+/// The screens before a level, played from Inicio.
 /// </summary>
 public class MenuTests : Play
 {

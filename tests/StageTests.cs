@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 to 18: the four stages on the example's map, and the rules they rest on.
+/// The four stages on the example's map, and the rules they rest on.
 /// </summary>
 public class StageTests : Play
 {
